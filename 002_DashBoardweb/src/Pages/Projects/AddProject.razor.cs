@@ -1,5 +1,3 @@
-using DashBoard.models.Game;
-using DashBoard.models.Project;
 using DashBoard.web.Services;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;

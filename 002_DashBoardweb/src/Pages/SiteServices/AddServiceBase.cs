@@ -7,7 +7,6 @@ using Microsoft.Extensions.Configuration;
 using static System.Net.Mime.MediaTypeNames;
 using System.Net.Http;
 using Microsoft.JSInterop;
-using DashBoard.web.Models;
 using Blazored.Toast.Services;
 using Microsoft.AspNetCore.Components.Authorization;
 

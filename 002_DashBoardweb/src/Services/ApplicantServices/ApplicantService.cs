@@ -40,6 +40,12 @@ namespace DashBoard.web.Services.ApplicantServices
             return Applicants ?? new ApplicantJobQualifications();
         }
 
+        public async Task<ApplicantForm> GetApplicantById(int id)
+        {
+            var Applicant = await _httpClient.GetFromJsonAsync<ApplicantForm>($"api/Applicants/GetApplicantById/{id}");
+            return Applicant ?? new ApplicantForm();
+        }
+
         /// <summary>
         /// Always returns true when no exception occurs; the bool in the response body is read but
         /// discarded.
