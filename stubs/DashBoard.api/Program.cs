@@ -21,6 +21,33 @@ app.MapPost("api/Authentication_/login", (LoginModel login, IConfiguration confi
         ? new LoginResult { successful = true, token = Convert.ToHexString(RandomNumberGenerator.GetBytes(32)) }
         : new LoginResult { successful = false, error = "Wrong e-mail or password." });
 
+app.MapGet("api/Vacancies", () => store.Vacancies);
+app.MapGet("api/Vacancies/GetAllVacanciesWithCount/{num}/{size}", (int num, int size) =>
+    new VacancyWithCount { Vacancies = Store.Page(store.Vacancies, num, size), count = store.Vacancies.Count });
+app.MapGet("api/Vacancies/GetVacancyById/{id}", (int id) => Found(store.Vacancies.FirstOrDefault(v => v.Id == id)));
+app.MapPost("api/Vacancies/AddVacancy", (Vacancy vacancy) =>
+{
+    vacancy.Date ??= DateTime.Today;
+    return SaveVacancy(vacancy, true);
+});
+app.MapPut("api/Vacancies", (Vacancy vacancy) => SaveVacancy(vacancy, false));
+app.MapDelete("api/Vacancies/DeleteVacancy/{id}", (int id) => Deleted(store.Vacancies.RemoveAll(v => v.Id == id)));
+
 app.Run();
+
+IResult Found<T>(T? item) => item is null ? Results.NotFound() : Results.Ok(item);
+IResult Deleted(int removed) => removed > 0 ? Results.Ok() : Results.NotFound();
+
+// The vacancy's new requirements get Ids too, and all of them point back at it.
+IResult SaveVacancy(Vacancy vacancy, bool isNew)
+{
+    if (!Store.Save(store.Vacancies, vacancy, v => v.Id, (v, id) => v.Id = id, isNew))
+    {
+        return Results.NotFound();
+    }
+    Store.GiveIds(vacancy.JobRequirements, store.Vacancies.SelectMany(v => v.JobRequirements), r => r.Id, (r, id) => r.Id = id);
+    vacancy.JobRequirements.ForEach(r => r.VacancyId = vacancy.Id);
+    return Results.Ok(vacancy);
+}
 
 public partial class Program { }
