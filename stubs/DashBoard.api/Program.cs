@@ -33,7 +33,57 @@ app.MapPost("api/Vacancies/AddVacancy", (Vacancy vacancy) =>
 app.MapPut("api/Vacancies", (Vacancy vacancy) => SaveVacancy(vacancy, false));
 app.MapDelete("api/Vacancies/DeleteVacancy/{id}", (int id) => Deleted(store.Vacancies.RemoveAll(v => v.Id == id)));
 
+app.MapGet("api/Applicants/GetAllApplicantsWithCount/{num}/{size}/{val}", (int num, int size, int val) =>
+{
+    // val is a vacancy id; 0 lists the applicants of every vacancy.
+    var matching = store.Applicants.Where(a => val == 0 || a.vacancyId == val).ToList();
+    var page = Store.Page(matching, num, size);
+    page.ForEach(NameVacancy);
+    return new ApplicantWithCount { ApplicantFormDto = page, count = matching.Count };
+});
+app.MapGet("api/Applicants/GetApplicantById/{id}", (int id) =>
+{
+    var applicant = store.Applicants.FirstOrDefault(a => a.Id == id);
+    if (applicant != null)
+    {
+        NameVacancy(applicant);
+    }
+    return Found(applicant);
+});
+app.MapGet("api/Applicants/GetApplicantJobRequirements/{id}", (int id) =>
+{
+    var applicant = store.Applicants.FirstOrDefault(a => a.Id == id);
+    if (applicant == null)
+    {
+        return Results.NotFound();
+    }
+    var vacancy = store.Vacancies.FirstOrDefault(v => v.Id == applicant.vacancyId);
+    return Results.Ok(new ApplicantJobQualifications
+    {
+        Id = applicant.Id,
+        status = applicant.status,
+        fullName = applicant.fullName,
+        vacancyName = vacancy?.Name ?? string.Empty,
+        JobRequirement = vacancy?.JobRequirements.Select(r => r.Name).ToList() ?? new List<string>(),
+        ApplicantRequirement = applicant.applicantQualifications.Select(q => q.Name).ToList()
+    });
+});
+app.MapGet("api/Applicants/UpdateStatus/{id}/{sts}", (int id, int sts) =>
+{
+    var applicant = store.Applicants.FirstOrDefault(a => a.Id == id);
+    if (applicant == null)
+    {
+        return Results.NotFound();
+    }
+    applicant.status = (applicantStatus)sts;
+    return Results.Ok(true);
+});
+app.MapDelete("api/Applicants/DeleteApplicant/{id}", (int id) => Deleted(store.Applicants.RemoveAll(a => a.Id == id)));
+
 app.Run();
+
+void NameVacancy(ApplicantFormDto applicant) =>
+    applicant.VacancyName = store.Vacancies.FirstOrDefault(v => v.Id == applicant.vacancyId)?.Name;
 
 IResult Found<T>(T? item) => item is null ? Results.NotFound() : Results.Ok(item);
 IResult Deleted(int removed) => removed > 0 ? Results.Ok() : Results.NotFound();

@@ -75,6 +75,7 @@ namespace DashBoard.web.Pages.Applicants
             // The selected option's value must be a numeric vacancy id, since int.Parse throws on
             // any other text.
             int selectedId = int.Parse(args.Value.ToString());
+            PageNumber = 1;
             await LoadData(selectedId);
         }
 
