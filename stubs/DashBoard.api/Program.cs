@@ -80,7 +80,42 @@ app.MapGet("api/Applicants/UpdateStatus/{id}/{sts}", (int id, int sts) =>
 });
 app.MapDelete("api/Applicants/DeleteApplicant/{id}", (int id) => Deleted(store.Applicants.RemoveAll(a => a.Id == id)));
 
+app.MapGet("api/Service/GetAllServicesWithCount/{num}/{size}", (int num, int size) =>
+    new ServiceWithCount { Services = Store.Page(store.Services, num, size), count = store.Services.Count });
+app.MapGet("api/Service/GetServiceById/{id}", (int id) => Found(store.Services.FirstOrDefault(s => s.Id == id)));
+app.MapPost("api/Service/AddService", (Service service) => SaveService(service, true));
+app.MapPut("api/Service", (Service service) => SaveService(service, false));
+app.MapDelete("api/Service/DeleteService/{id}", (int id) => Deleted(store.Services.RemoveAll(s => s.Id == id)));
+
+// Saves the file under wwwroot/images with a new name; the returned path is served from there.
+app.MapPost("api/Upload/UploadImage", async (IFormFile imageFile) =>
+{
+    var name = Guid.NewGuid().ToString("N") + Path.GetExtension(imageFile.FileName);
+    var folder = Path.Combine(app.Environment.WebRootPath, "images");
+    Directory.CreateDirectory(folder);
+    await using (var file = File.Create(Path.Combine(folder, name)))
+    {
+        await imageFile.CopyToAsync(file);
+    }
+    return new { path = "images/" + name, name };
+}).DisableAntiforgery();
+
 app.Run();
+
+// The service's new features, benefits and deliveries get Ids too.
+IResult SaveService(Service service, bool isNew)
+{
+    if (!Store.Save(store.Services, service, s => s.Id, (s, id) => s.Id = id, isNew))
+    {
+        return Results.NotFound();
+    }
+    Store.GiveIds(service.features, store.Services.SelectMany(s => s.features), f => f.Id, (f, id) => f.Id = id);
+    Store.GiveIds(service.benifits, store.Services.SelectMany(s => s.benifits), b => b.Id, (b, id) => b.Id = id);
+    Store.GiveIds(service.deliveries, store.Services.SelectMany(s => s.deliveries), d => d.Id, (d, id) => d.Id = id);
+    service.features.ForEach(f => f.serviceId = service.Id);
+    service.deliveries.ForEach(d => d.serviceId = service.Id);
+    return Results.Ok(service);
+}
 
 void NameVacancy(ApplicantFormDto applicant) =>
     applicant.VacancyName = store.Vacancies.FirstOrDefault(v => v.Id == applicant.vacancyId)?.Name;

@@ -46,6 +46,8 @@ namespace DashBoard.Tests
             Services.AddSingleton<IConfiguration>(new ConfigurationBuilder()
                 .AddInMemoryCollection(new Dictionary<string, string?> { ["BaseURL"] = "http://localhost/" }).Build());
             JSInterop.Mode = JSRuntimeMode.Loose;
+            // Each test starts its own in-process API; under load its first answers take a while.
+            DefaultWaitTimeout = TimeSpan.FromSeconds(10);
         }
 
         protected NavigationManager Navigation => Services.GetRequiredService<NavigationManager>();
