@@ -87,6 +87,14 @@ app.MapPost("api/Service/AddService", (Service service) => SaveService(service, 
 app.MapPut("api/Service", (Service service) => SaveService(service, false));
 app.MapDelete("api/Service/DeleteService/{id}", (int id) => Deleted(store.Services.RemoveAll(s => s.Id == id)));
 
+app.MapGet("api/Projects", () => store.Projects);
+app.MapGet("api/Projects/GetAllProjectsWithCount/{num}/{size}", (int num, int size) =>
+    new ProjectWithCount { projects = Store.Page(store.Projects, num, size), count = store.Projects.Count });
+app.MapGet("api/Projects/GetProjectById/{id}", (int id) => Found(store.Projects.FirstOrDefault(p => p.Id == id)));
+app.MapPost("api/Projects/AddProject", (Project project) => SaveProject(project, true));
+app.MapPut("api/Projects", (Project project) => SaveProject(project, false));
+app.MapDelete("api/Projects/DeleteProject/{id}", (int id) => Deleted(store.Projects.RemoveAll(p => p.Id == id)));
+
 // Saves the file under wwwroot/images with a new name; the returned path is served from there.
 app.MapPost("api/Upload/UploadImage", async (IFormFile imageFile) =>
 {
@@ -101,6 +109,9 @@ app.MapPost("api/Upload/UploadImage", async (IFormFile imageFile) =>
 }).DisableAntiforgery();
 
 app.Run();
+
+IResult SaveProject(Project project, bool isNew) =>
+    Store.Save(store.Projects, project, p => p.Id, (p, id) => p.Id = id, isNew) ? Results.Ok(project) : Results.NotFound();
 
 // The service's new features, benefits and deliveries get Ids too.
 IResult SaveService(Service service, bool isNew)
