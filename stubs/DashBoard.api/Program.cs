@@ -95,6 +95,10 @@ app.MapPost("api/Projects/AddProject", (Project project) => SaveProject(project,
 app.MapPut("api/Projects", (Project project) => SaveProject(project, false));
 app.MapDelete("api/Projects/DeleteProject/{id}", (int id) => Deleted(store.Projects.RemoveAll(p => p.Id == id)));
 
+app.MapGet("api/Clients/GetAllClientsWithCount/{num}/{size}", (int num, int size) =>
+    new ClientWithCount { Clients = Store.Page(store.Clients, num, size), count = store.Clients.Count });
+app.MapDelete("api/Clients/DeleteClient/{id}", (int id) => Deleted(store.Clients.RemoveAll(c => c.Id == id)));
+
 // Saves the file under wwwroot/images with a new name; the returned path is served from there.
 app.MapPost("api/Upload/UploadImage", async (IFormFile imageFile) =>
 {
