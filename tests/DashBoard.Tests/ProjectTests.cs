@@ -29,7 +29,7 @@ namespace DashBoard.Tests
         }
 
         [Fact]
-        public void AddingAProjectWithThreeImagesListsIt()
+        public async Task AddingAProjectWithThreeImagesListsIt()
         {
             var form = FillForm(Render<AddProject>(), 3);
             form.WaitForAssertion(() => Assert.Equal("http://localhost/projects", Navigation.Uri));
@@ -39,7 +39,7 @@ namespace DashBoard.Tests
             var saved = Stored<Store>().Projects.Single();
             Assert.Equal("http://localhost/" + saved.Image, list.Find("img").GetAttribute("src"));
             Assert.Equal(3, new[] { saved.Image, saved.Image2, saved.Image3 }.Distinct().Count());
-            Assert.Equal(new byte[] { 1, 2, 2 }, Api.CreateClient().GetByteArrayAsync(saved.Image3).Result);
+            Assert.Equal(new byte[] { 1, 2, 2 }, await Api.CreateClient().GetByteArrayAsync(saved.Image3));
             Assert.Equal("حجوزات عيادة", saved.DescriptionAr);
         }
 

@@ -29,7 +29,7 @@ namespace DashBoard.Tests
         private Service StoredService(string name) => Stored<Store>().Services.Single(s => s.Name == name);
 
         [Fact]
-        public void AddingAServiceWithChildrenAndAnImageListsIt()
+        public async Task AddingAServiceWithChildrenAndAnImageListsIt()
         {
             var form = Render<AddService>();
             var texts = new[] { "Hosting", "استضافة", "Managed hosting", "استضافة مُدارة" };
@@ -49,7 +49,7 @@ namespace DashBoard.Tests
             list.WaitForAssertion(() => Assert.Contains("Hosting", list.Markup));
             var saved = StoredService("Hosting");
             Assert.Equal("http://localhost/" + saved.image, list.Find("img").GetAttribute("src"));
-            Assert.Equal(Png, Api.CreateClient().GetByteArrayAsync(saved.image).Result);
+            Assert.Equal(Png, await Api.CreateClient().GetByteArrayAsync(saved.image));
             Assert.Equal(("Backups", "Daily backups"), (saved.features.Single().name, saved.features.Single().desctiption));
             Assert.Equal("99.9%", saved.benifits.Single().description);
             Assert.Equal("Online", saved.deliveries.Single().name);

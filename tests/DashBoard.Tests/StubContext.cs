@@ -1,15 +1,7 @@
-using Blazored.LocalStorage;
-using Blazored.Toast;
 using Bunit;
-using DashBoard.web.Services.AdminServices;
-using DashBoard.web.Services.ApplicantServices;
-using DashBoard.web.Services.ClientServices;
-using DashBoard.web.Services.ProjectServices;
-using DashBoard.web.Services.SiteServices;
-using DashBoard.web.Services.VacancyServices;
+using DashBoard.web.Services;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Components;
-using Microsoft.AspNetCore.Components.Authorization;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
@@ -18,9 +10,9 @@ using Microsoft.Extensions.DependencyInjection;
 namespace DashBoard.Tests
 {
     /// <summary>
-    /// Renders the panel's pages with the services Program.cs registers, over the stub API served
-    /// in-process with fresh seed data for each test. Local storage and the host page's functions
-    /// are answered by bUnit's JS interop.
+    /// Renders the panel's pages with the services the program registers (AddDashBoardServices),
+    /// over the stub API served in-process with fresh seed data for each test. Local storage and
+    /// the host page's functions are answered by bUnit's JS interop.
     /// </summary>
     public abstract class StubContext : BunitContext
     {
@@ -30,19 +22,9 @@ namespace DashBoard.Tests
         protected StubContext()
         {
             Api = new WebApplicationFactory<Program>().WithWebHostBuilder(host => host.UseWebRoot(WebRoot));
-            Services.AddScoped(sp => Api.CreateClient());
-            Services.AddScoped<IAuthService, AuthService>();
-            Services.AddScoped<IApplicantService, ApplicantService>();
-            Services.AddScoped<IVacancyService, VacancyService>();
-            Services.AddScoped<ISiteService, SiteService>();
-            Services.AddScoped<IProjectService, ProjectService>();
-            Services.AddScoped<IClientService, ClientService>();
-            Services.AddAuthorizationCore();
+            Services.AddDashBoardServices(sp => Api.CreateClient());
             // bUnit puts a placeholder in the place of the authorization service; the real one decides.
             Services.AddSingleton<IAuthorizationService, DefaultAuthorizationService>();
-            Services.AddScoped<AuthenticationStateProvider, ApiAuthenticationStateProvider>();
-            Services.AddBlazoredLocalStorage();
-            Services.AddBlazoredToast();
             Services.AddSingleton<IConfiguration>(new ConfigurationBuilder()
                 .AddInMemoryCollection(new Dictionary<string, string?> { ["BaseURL"] = "http://localhost/" }).Build());
             JSInterop.Mode = JSRuntimeMode.Loose;
