@@ -68,15 +68,16 @@ app.MapGet("api/Applicants/GetApplicantJobRequirements/{id}", (int id) =>
         ApplicantRequirement = applicant.applicantQualifications.Select(q => q.Name).ToList()
     });
 });
+// Answers whether the status was changed: false when there is no such applicant.
 app.MapGet("api/Applicants/UpdateStatus/{id}/{sts}", (int id, int sts) =>
 {
     var applicant = store.Applicants.FirstOrDefault(a => a.Id == id);
     if (applicant == null)
     {
-        return Results.NotFound();
+        return false;
     }
     applicant.status = (applicantStatus)sts;
-    return Results.Ok(true);
+    return true;
 });
 app.MapDelete("api/Applicants/DeleteApplicant/{id}", (int id) => Deleted(store.Applicants.RemoveAll(a => a.Id == id)));
 

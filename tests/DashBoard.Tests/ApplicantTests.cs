@@ -12,7 +12,7 @@ namespace DashBoard.Tests
         private static int Rows(IRenderedComponent<ApplicantList> list) => list.FindAll("tr").Count - 1;
 
         [Fact]
-        public void ListShowsTheFirstPageAndFiltersByVacancy()
+        public async Task ListShowsTheFirstPageAndFiltersByVacancy()
         {
             var list = Render<ApplicantList>();
             list.WaitForAssertion(() => Assert.Equal(8, Rows(list)));
@@ -23,15 +23,22 @@ namespace DashBoard.Tests
 
             list.FindAll(".pager button")[2].Click();
             list.WaitForAssertion(() => Assert.Equal(2, Rows(list)));
+            // » goes to the last page, so from there it stays.
+            await list.FindAll(".pager button").Last().ClickAsync(new());
+            Assert.Equal(2, Rows(list));
             list.Find("select").Change("2");
 
             list.WaitForAssertion(() => Assert.Equal(4, Rows(list)));
             Assert.All(list.FindAll("tr").Skip(1), row => Assert.Equal("Frontend Developer", row.Children[1].TextContent));
             Assert.Equal(1, list.Instance.Pages);
+
+            // Paging keeps to the chosen vacancy.
+            await list.FindAll(".pager button")[0].ClickAsync(new());
+            Assert.Equal(4, Rows(list));
         }
 
         [Fact]
-        public void EditPageComparesRequirementsAndSetsTheStatus()
+        public async Task EditPageComparesRequirementsAndSetsTheStatus()
         {
             var page = Render<EditApplicant>(p => p.Add(c => c.id, 2));
             page.WaitForAssertion(() => Assert.Equal("Sara Hassan", page.Find("h3").TextContent));
@@ -43,6 +50,12 @@ namespace DashBoard.Tests
 
             page.WaitForAssertion(() => Assert.Equal("مقبول", page.Find("p span").TextContent));
             Assert.Equal(applicantStatus.مقبول, Stored<Store>().Applicants.Single(a => a.Id == 2).status);
+            Assert.Equal(new[] { false, false, true, false },
+                page.FindAll(".status-buttons button").Select(b => b.ClassList.Contains("active")));
+
+            // An applicant removed meanwhile: the server answers false and the marking stays.
+            Stored<Store>().Applicants.RemoveAll(a => a.Id == 2);
+            await page.FindAll(".status-buttons button")[3].ClickAsync(new());
             Assert.Equal(new[] { false, false, true, false },
                 page.FindAll(".status-buttons button").Select(b => b.ClassList.Contains("active")));
         }

@@ -12,7 +12,7 @@ namespace DashBoard.Tests
             list.FindAll("tr").Skip(1).Select(row => row.Children[0].TextContent).ToArray();
 
         [Fact]
-        public void ListShowsEightClientsAPageAndMovesToPageTwo()
+        public async Task ListShowsEightClientsAPageAndMovesToPageTwo()
         {
             var list = Render<ClientList>();
             list.WaitForAssertion(() => Assert.Equal(8, Names(list).Length));
@@ -22,6 +22,10 @@ namespace DashBoard.Tests
             list.FindAll(".pager button")[2].Click();
 
             list.WaitForAssertion(() => Assert.Equal(new[] { "Sherif Lotfy", "Nada Kamal", "Ayman Zaki" }, Names(list)));
+
+            // » goes to the last page, so from there it stays.
+            await list.FindAll(".pager button").Last().ClickAsync(new());
+            Assert.Equal(3, Names(list).Length);
         }
 
         [Theory]

@@ -38,6 +38,9 @@ namespace DashBoard.Tests
                 form.FindAll("textarea")[i].Change(texts[i]);
             }
             AddRow(form, 0, "Backups", "نسخ", "Daily backups", "نسخ يومية");
+            // Both unsaved features have Id 0; X on the second removes that one.
+            AddRow(form, 0, "Support", "دعم", "Help desk", "مكتب مساعدة");
+            form.FindAll("table")[0].QuerySelectorAll("button.btn-danger")[1].Click();
             AddRow(form, 1, "Uptime", "توفر", "99.9%", "٩٩٫٩٪");
             AddRow(form, 2, "Online", "عبر الإنترنت");
             form.FindComponent<InputFile>().UploadFiles(InputFileContent.CreateFromBinary(Png, "logo.png", contentType: "image/png"));
@@ -92,6 +95,38 @@ namespace DashBoard.Tests
             var saved = StoredService("Brand design");
             Assert.Equal(new[] { 1, 2 }, saved.features.Select(f => f.Id));
             Assert.Equal("images/design.png", saved.image);
+        }
+
+        [Fact]
+        public async Task SavingAServiceRemovedMeanwhileFailsAndStaysOnTheForm()
+        {
+            SeedService();
+            var form = Render<AddService>(p => p.Add(c => c.id, 1));
+            form.WaitForAssertion(() => Assert.Equal("Design", form.Find("textarea").GetAttribute("value")));
+            Stored<Store>().Services.Clear();
+
+            form.Find("textarea").Change("Brand design");
+            // The error comes out of the submit when the request completes at once, else through the renderer.
+            var thrown = await Record.ExceptionAsync(() => form.Find("form").SubmitAsync());
+
+            Assert.Equal("http://localhost/", Navigation.Uri);
+            Assert.IsType<HttpRequestException>(thrown ?? await Renderer.UnhandledException);
+        }
+
+        [Fact]
+        public async Task ListPagesByThreeAndTheLastPageButtonStopsThere()
+        {
+            for (int i = 1; i <= 4; i++)
+            {
+                Stored<Store>().Services.Add(new Service { Id = i, Name = $"Service {i}" });
+            }
+            var list = Render<ServiceList>();
+            list.WaitForAssertion(() => Assert.Equal(2, list.Instance.Pages));
+
+            await list.FindAll(".pager button").Last().ClickAsync(new());
+            await list.FindAll(".pager button").Last().ClickAsync(new());
+
+            Assert.Equal(new[] { "Service 4" }, list.FindAll("tr").Skip(1).Select(row => row.Children[1].TextContent));
         }
 
         [Fact]

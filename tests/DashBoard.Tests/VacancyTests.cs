@@ -15,11 +15,13 @@ namespace DashBoard.Tests
             var form = Render<AddVacancy>();
             form.Find("input").Change("Data Analyst");
             form.Find("select").Change("1");
-            foreach (var requirement in new[] { "Python", "Statistics" })
+            foreach (var requirement in new[] { "Python", "Statistics", "Excel" })
             {
                 form.FindAll("input#inputText").Last().Change(requirement);
                 form.Find("button.btn-primary").Click();
             }
+            // All three are unsaved (Id 0); X on the last removes that one.
+            form.FindAll("button.btn-danger").Last().Click();
             form.Find("form").Submit();
             form.WaitForAssertion(() => Assert.Equal("http://localhost/vacancies", Navigation.Uri));
 
@@ -49,6 +51,21 @@ namespace DashBoard.Tests
             Assert.Equal(new[] { 4, 5, 6 }, saved.JobRequirements.Select(r => r.Id));
         }
 
+        [Fact]
+        public async Task SavingAVacancyRemovedMeanwhileFailsAndStaysOnTheForm()
+        {
+            var form = Render<AddVacancy>(p => p.Add(c => c.id, 2));
+            form.WaitForAssertion(() => Assert.Equal("Frontend Developer", form.Find("input").GetAttribute("value")));
+            Stored<Store>().Vacancies.RemoveAll(v => v.Id == 2);
+
+            form.Find("input").Change("Senior Frontend Developer");
+            // The error comes out of the submit when the request completes at once, else through the renderer.
+            var thrown = await Record.ExceptionAsync(() => form.Find("form").SubmitAsync());
+
+            Assert.Equal("http://localhost/", Navigation.Uri);
+            Assert.IsType<HttpRequestException>(thrown ?? await Renderer.UnhandledException);
+        }
+
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
@@ -65,7 +82,7 @@ namespace DashBoard.Tests
         }
 
         [Fact]
-        public void ListPagesByEightAndCountsThePartialLastPage()
+        public async Task ListPagesByEightAndCountsThePartialLastPage()
         {
             var vacancies = Stored<Store>().Vacancies;
             for (int i = 4; i <= 10; i++)
@@ -82,6 +99,10 @@ namespace DashBoard.Tests
 
             list.WaitForAssertion(() => Assert.Equal(2, list.FindAll("tr").Count - 1));
             Assert.Contains("Vacancy 10", list.Markup);
+
+            // » goes to the last page, so from there it stays.
+            await list.FindAll(".pager button").Last().ClickAsync(new());
+            Assert.Equal(2, list.FindAll("tr").Count - 1);
         }
     }
 }

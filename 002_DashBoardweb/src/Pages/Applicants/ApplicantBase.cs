@@ -40,6 +40,8 @@ namespace DashBoard.web.Pages.Applicants
         public int PageSize { get; set; } = 8;
         public int PageNumber { get; set; } = 1;
         public int Pages;
+        // The vacancy chosen in the filter, 0 for all; every reload keeps to it.
+        private int VacancyId;
         public List<Vacancy> Vacancies { get; set; } = new List<Vacancy>();
         public ApplicantWithCount ApplicantWithCount { get; set; } = new ApplicantWithCount();
         public AddProject AddProject { get; set; }
@@ -53,8 +55,8 @@ namespace DashBoard.web.Pages.Applicants
 
             if (!user.Identity.IsAuthenticated)
             {
-                // Nothing returns after this call, so the vacancies and the first page still load.
                 Navigation.NavigateTo("/login", false, false);
+                return;
             }
 
             ApiUrl = Configuration["BaseURL"];
@@ -76,6 +78,7 @@ namespace DashBoard.web.Pages.Applicants
             // any other text.
             int selectedId = int.Parse(args.Value.ToString());
             PageNumber = 1;
+            VacancyId = selectedId;
             await LoadData(selectedId);
         }
 
@@ -104,9 +107,8 @@ namespace DashBoard.web.Pages.Applicants
             if (confirmed)
             {
                 await ApplicantService.DeleteApplicant(Id);
-                // Called without an argument, so the list reloads with filter 0 at the current
-                // PageNumber, even if a vacancy filter was applied before.
-                await LoadData();
+                // Reloads at the current PageNumber with the vacancy filter still applied.
+                await LoadData(VacancyId);
                 toastService.ShowSuccess("تم الحذف بنجاح");
             }
             else
@@ -133,19 +135,19 @@ namespace DashBoard.web.Pages.Applicants
         public async Task MoveToFirstPage()
         {
             PageNumber = 1;
-            await LoadData();
+            await LoadData(VacancyId);
         }
 
         public async Task MoveToLastPage()
         {
-            PageNumber += 1;
-            await LoadData();
+            PageNumber = Pages;
+            await LoadData(VacancyId);
         }
 
         public async Task ChangePaging(int pageNumber)
         {
             PageNumber = pageNumber;
-            await LoadData();
+            await LoadData(VacancyId);
         }
 
     }

@@ -34,6 +34,7 @@ namespace DashBoard.web.Pages.Applicants
             if (!user.Identity.IsAuthenticated)
             {
                 Navigation.NavigateTo("/login", false, false);
+                return;
             }
 
             ApiUrl = Configuration["BaseURL"];
@@ -44,9 +45,12 @@ namespace DashBoard.web.Pages.Applicants
 
         protected async Task UpdateStatus(applicantStatus status)
         {
-            await ApplicantService.UpdateStatus(id, (int)status);
-            Qualifications.status = status;
-            MarkStatus();
+            // The buttons change only when the server reports the status changed.
+            if (await ApplicantService.UpdateStatus(id, (int)status))
+            {
+                Qualifications.status = status;
+                MarkStatus();
+            }
         }
 
         /// <summary>

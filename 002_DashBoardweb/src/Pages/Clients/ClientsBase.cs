@@ -45,6 +45,7 @@ namespace DashBoard.web.Pages.Clients
             if (!user.Identity.IsAuthenticated)
             {
                 Navigation.NavigateTo("/login", false, false);
+                return;
             }
 
             await LoadData();
@@ -98,7 +99,7 @@ namespace DashBoard.web.Pages.Clients
 
         public async Task MoveToLastPage()
         {
-            PageNumber += 1;
+            PageNumber = Pages;
             await LoadData();
         }
 

@@ -33,7 +33,7 @@ namespace DashBoard.web.Pages.Projects
             if (selectedFile != null)
             {
 
-                var formData = new MultipartFormDataContent();
+                using var formData = new MultipartFormDataContent();
                 // 10485760 is 10 * 1024 * 1024, the 10 MB cap per image; a larger file makes the
                 // stream throw when read, so the upload fails rather than being truncated.
                 var stream = selectedFile.OpenReadStream(10485760);
@@ -43,7 +43,7 @@ namespace DashBoard.web.Pages.Projects
                 // renaming it on one side only makes the server receive no file.
                 formData.Add(content, "imageFile", selectedFile.Name);
 
-                var response = await Http.PostAsync("api/Upload/UploadImage", formData);
+                using var response = await Http.PostAsync("api/Upload/UploadImage", formData);
 
                 // On a failed status the project field keeps its previous value, so an earlier
                 // upload stays in place and no error is shown.
@@ -68,13 +68,13 @@ namespace DashBoard.web.Pages.Projects
             var selectedFile1 = e.File;
             if (selectedFile1 != null)
             {
-                var formData = new MultipartFormDataContent();
+                using var formData = new MultipartFormDataContent();
                 var stream = selectedFile1.OpenReadStream(10485760);
                 var content = new StreamContent(stream);
                 content.Headers.ContentType = new MediaTypeHeaderValue(selectedFile1.ContentType);
                 formData.Add(content, "imageFile", selectedFile1.Name);
 
-                var response1 = await Http.PostAsync("api/Upload/UploadImage", formData);
+                using var response1 = await Http.PostAsync("api/Upload/UploadImage", formData);
 
                 if (response1.IsSuccessStatusCode)
                 {
@@ -90,13 +90,13 @@ namespace DashBoard.web.Pages.Projects
             var selectedFile2 = e.File;
             if (selectedFile2 != null)
             {
-                var formData = new MultipartFormDataContent();
+                using var formData = new MultipartFormDataContent();
                 var stream = selectedFile2.OpenReadStream(10485760);
                 var content = new StreamContent(stream);
                 content.Headers.ContentType = new MediaTypeHeaderValue(selectedFile2.ContentType);
                 formData.Add(content, "imageFile", selectedFile2.Name);
 
-                var response2 = await Http.PostAsync("api/Upload/UploadImage", formData);
+                using var response2 = await Http.PostAsync("api/Upload/UploadImage", formData);
 
                 if (response2.IsSuccessStatusCode)
                 {

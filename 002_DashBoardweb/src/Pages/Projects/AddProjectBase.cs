@@ -31,6 +31,7 @@ namespace DashBoard.web.Pages.Projects
             if (user.Identity.IsAuthenticated == false)
             {
                 NavigationManager.NavigateTo("/login", false, false);
+                return;
             }
             // An id of 0 or below means create mode.
             if (id > 0)

@@ -32,6 +32,7 @@ namespace DashBoard.web.Pages.Projects
             if (!user.Identity.IsAuthenticated)
             {
                 NavigationManager.NavigateTo("/login", forceLoad: false, replace: false);
+                return;
             }
 
             await LoadData();
@@ -82,7 +83,7 @@ namespace DashBoard.web.Pages.Projects
 
         public async Task MoveToLastPage()
         {
-            PageNumber += 1;
+            PageNumber = Pages;
             await LoadData();
         }
 

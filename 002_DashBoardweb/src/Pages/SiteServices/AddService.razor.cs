@@ -128,14 +128,13 @@ namespace DashBoard.web.Pages.SiteServices
             // row in the loop reuses the same numbers, as Blazor expects for loop bodies.
             foreach (var fea in _Service.features)
             {
-                // The remove callback captures this row's Id. Rows that share an Id are therefore
-                // removed together by whatever RemoveFeature does.
+                // The remove callback captures this row, so only this row is removed.
                 RenderDetailRow(builder, 93,
                     fea.name, value => fea.name = value,
                     fea.nameAr, value => fea.nameAr = value,
                     fea.desctiption, value => fea.desctiption = value,
                     fea.desctiptionAr, value => fea.desctiptionAr = value,
-                    () => RemoveFeature(fea.Id));
+                    () => RemoveFeature(fea));
             }
             // The last row edits the separate `feature` draft object rather than an item of the
             // list. The "+" button hands it to AddFeature.
@@ -172,7 +171,7 @@ namespace DashBoard.web.Pages.SiteServices
                     fea.nameAr, value => fea.nameAr = value,
                     fea.description, value => fea.description = value,
                     fea.descriptionAr, value => fea.descriptionAr = value,
-                    () => RemoveBenifit(fea.Id));
+                    () => RemoveBenifit(fea));
             }
             builder.OpenElement(244, "tr");
             RenderBoundInput(builder, 245, benifit.name, value => benifit.name = value, true);
@@ -205,7 +204,7 @@ namespace DashBoard.web.Pages.SiteServices
                 builder.AddMarkupContent(296, "\r\n                    ");
                 RenderBoundInput(builder, 297, fea.nameAr, value => fea.nameAr = value, false);
                 builder.AddMarkupContent(303, "\r\n\r\n\r\n                    ");
-                RenderButton(builder, 304, "btn btn-danger bg-danger h-100 m-5", "X", () => RemoveDelivery(fea.Id));
+                RenderButton(builder, 304, "btn btn-danger bg-danger h-100 m-5", "X", () => RemoveDelivery(fea));
                 builder.CloseElement();
             }
             builder.OpenElement(310, "tr");
@@ -385,7 +384,7 @@ namespace DashBoard.web.Pages.SiteServices
             // This check guards the case where e.File is null, in which case nothing is sent.
             if (file != null)
             {
-                var content = new MultipartFormDataContent();
+                using var content = new MultipartFormDataContent();
                 // The read limit is 10485760 bytes, which is 10 × 1024 × 1024, or 10 MiB. Reading
                 // a larger file throws instead of being cut short.
                 var fileContent = new StreamContent(file.OpenReadStream(10485760));
@@ -393,7 +392,7 @@ namespace DashBoard.web.Pages.SiteServices
                 // form field name "imageFile".
                 fileContent.Headers.ContentType = new MediaTypeHeaderValue(file.ContentType);
                 content.Add(fileContent, "imageFile", file.Name);
-                var response = await Http.PostAsync("api/Upload/UploadImage", content);
+                using var response = await Http.PostAsync("api/Upload/UploadImage", content);
 
                 // On a failed status, the image and name keep their previous values, and the user
                 // is not told.

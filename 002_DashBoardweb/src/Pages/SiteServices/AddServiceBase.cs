@@ -61,6 +61,7 @@ namespace DashBoard.web.Pages.SiteServices
                 // Client-side navigation, pushed as a new history entry rather than replacing the
                 // current one.
                 Navigation.NavigateTo("/login", false, false);
+                return;
             }
             // An id of 0 or below means create mode. A positive id loads the existing service for
             // editing.
@@ -98,23 +99,19 @@ namespace DashBoard.web.Pages.SiteServices
             _Service.features.Add(feature);
             feature= new ServiceFeature();
         }
-        protected async Task RemoveFeature(int featureId)
+        protected async Task RemoveFeature(ServiceFeature item)
         {
-            // If no item has this Id, FirstOrDefault returns null and Remove does nothing. If
-            // several share the Id, only the first is removed.
-            var item = _Service.features.FirstOrDefault(s => s.Id == featureId);
+            // Removes the row itself: unsaved rows all have Id 0, so an Id would not tell them apart.
             _Service.features.Remove(item);
             StateHasChanged();
         }
-        protected async Task RemoveDelivery(int Id)
+        protected async Task RemoveDelivery(ServiceDelivery item)
         {
-            var item = _Service.deliveries.FirstOrDefault(s => s.Id == Id);
             _Service.deliveries.Remove(item);
             StateHasChanged();
         }
-        protected async Task RemoveBenifit(int Id)
+        protected async Task RemoveBenifit(ServiceBenifits item)
         {
-            var item = _Service.benifits.FirstOrDefault(s => s.Id == Id);
             _Service.benifits.Remove(item);
             StateHasChanged();
         }

@@ -45,6 +45,7 @@ namespace DashBoard.web.Pages.SiteServices
             if (!user.Identity.IsAuthenticated)
             {
                 Navigation.NavigateTo("/login", forceLoad: false, replace: false);
+                return;
             }
 
             await LoadData();
@@ -114,7 +115,7 @@ namespace DashBoard.web.Pages.SiteServices
         }
         public async Task MoveToLastPage()
         {
-            this.PageNumber = this.PageNumber + 1;
+            this.PageNumber = this.Pages;
             await LoadData();
         }
         public async Task ChangePaging(int pageNumber)

@@ -31,6 +31,7 @@ namespace DashBoard.web.Pages.Vacancies
             if (user.Identity.IsAuthenticated == false)
             {
                 NavigationManager.NavigateTo("/login", false, false);
+                return;
             }
             // An id of 0 or below means create mode.
             if (id > 0)
@@ -60,9 +61,8 @@ namespace DashBoard.web.Pages.Vacancies
             JobRequirement = new JobRequirements();
         }
 
-        protected void RemoveJobRequirement(int Id)
+        protected void RemoveJobRequirement(JobRequirements item)
         {
-            var item = _Vacancy.JobRequirements.FirstOrDefault(s => s.Id == Id);
             _Vacancy.JobRequirements.Remove(item);
             StateHasChanged();
         }

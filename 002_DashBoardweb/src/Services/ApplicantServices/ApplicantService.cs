@@ -47,8 +47,7 @@ namespace DashBoard.web.Services.ApplicantServices
         }
 
         /// <summary>
-        /// Always returns true when no exception occurs; the bool in the response body is read but
-        /// discarded.
+        /// Returns the bool in the response body: whether the server changed the status.
         /// </summary>
         public async Task<bool> UpdateStatus(int id, int sts)
         {
@@ -56,8 +55,7 @@ namespace DashBoard.web.Services.ApplicantServices
             {
                 // A status change is sent as a GET, so it must not be replayed or cached by
                 // anything between client and server.
-                await _httpClient.GetFromJsonAsync<bool>($"api/Applicants/UpdateStatus/{id}/{sts}");
-                return true;
+                return await _httpClient.GetFromJsonAsync<bool>($"api/Applicants/UpdateStatus/{id}/{sts}");
             }
             catch (Exception)
             {

@@ -38,14 +38,14 @@ namespace DashBoard.web.Services.ProjectServices
                 }
                 else
                 { 
-                    // Empty Project on a non-success status; null is reserved for thrown
-                    // exceptions below.
+                    // Empty Project on a non-success status; a thrown exception reaches the
+                    // caller.
                     return new();
                 }
             }
             catch (Exception)
             {
-                return null!;
+                throw;
             }
             
         }
@@ -74,7 +74,7 @@ namespace DashBoard.web.Services.ProjectServices
         {
             try
             {
-                await _httpClient.PutAsJsonAsync("api/Projects", Project);
+                (await _httpClient.PutAsJsonAsync("api/Projects", Project)).EnsureSuccessStatusCode();
             }
             catch (Exception)
             {

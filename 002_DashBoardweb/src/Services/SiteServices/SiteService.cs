@@ -4,8 +4,8 @@ using System.Net.Http.Json;
 namespace DashBoard.web.Services.SiteServices
 {
     /// <summary>
-    /// Same contract as the vacancy client: empty object on rejected add, null on exceptions,
-    /// status ignored on delete and update.
+    /// Same contract as the vacancy client: empty object on rejected add, exceptions passed on,
+    /// status ignored on delete and thrown on a rejected update.
     /// </summary>
     public class SiteService : ISiteService
     {
@@ -18,8 +18,7 @@ namespace DashBoard.web.Services.SiteServices
         {
             try
             {
-                // Callers cannot tell a rejected request from a bad payload except by checking for
-                // null versus an empty Service.
+                // A rejected request gives an empty Service; a network or JSON failure throws.
                 var response = await _httpClient.PostAsJsonAsync("api/Service/AddService", Service);
                 if (response.IsSuccessStatusCode)
                 {
@@ -32,7 +31,7 @@ namespace DashBoard.web.Services.SiteServices
             }
             catch (Exception)
             {
-                return null!;
+                throw;
             }
 
         }
@@ -68,9 +67,8 @@ namespace DashBoard.web.Services.SiteServices
         {
             try
             {
-                // The PUT result is discarded, so a rejected update looks identical to a
-                // successful one.
-                await _httpClient.PutAsJsonAsync("api/Service", Service);
+                // A rejected update throws, so it does not look like a successful one.
+                (await _httpClient.PutAsJsonAsync("api/Service", Service)).EnsureSuccessStatusCode();
             }
             catch (Exception)
             {

@@ -32,9 +32,9 @@ namespace DashBoard.web.Services.VacancyServices
             }
             catch (Exception)
             {
-                // A network or JSON failure yields null here, unlike the empty object returned for
-                // a non-success status.
-                return null!;
+                // A network or JSON failure reaches the caller, unlike a non-success status, which
+                // gives the empty object.
+                throw;
             }
 
         }
@@ -80,9 +80,9 @@ namespace DashBoard.web.Services.VacancyServices
         {
             try
             {
-                // As with delete, a failed status code is ignored and only transport errors reach
-                // the caller.
-                await _httpClient.PutAsJsonAsync("api/Vacancies", Vacancy);
+                // Unlike delete, a failed status code throws too, so the caller does not go on as
+                // if the change was saved.
+                (await _httpClient.PutAsJsonAsync("api/Vacancies", Vacancy)).EnsureSuccessStatusCode();
             }
             catch (Exception)
             {
